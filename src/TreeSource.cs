@@ -57,11 +57,11 @@ namespace TreeView_SyncWithDataSource
         /// A plain List raises no change notifications, so edits below the top level do not update
         /// the tree.
         /// </summary>
-        private List<User> employees;
+        private List<User> subordinates;
         public List<User> Subordinates
         {
-            get { return this.employees; }
-            set { this.employees = value; }
+            get { return this.subordinates; }
+            set { this.subordinates = value; }
         }
     }
 }
