@@ -8,7 +8,7 @@ namespace TreeView_SyncWithDataSource
     public partial class Page : UserControl
     {
         private TreeSource source;
-        private bool treeFlag;
+        private bool removing;
 
         public Page()
         {
@@ -22,9 +22,9 @@ namespace TreeView_SyncWithDataSource
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             // Clicks alternate: odd clicks remove, even clicks add, starting with a remove.
-            this.treeFlag = !this.treeFlag;
+            this.removing = !this.removing;
 
-            if (this.treeFlag)
+            if (this.removing)
             {
                 // Remove a random top-level item
                 Random rand = new Random((int)DateTime.Now.Ticks);
